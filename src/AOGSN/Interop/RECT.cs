@@ -1,0 +1,13 @@
+namespace AOGSN.Interop
+{
+    /// <summary>
+    /// Fields stay in Left, Top, Right, Bottom order; width is Right minus Left.
+    /// </summary>
+    internal struct RECT
+    {
+        public int Left;        // x position of upper-left corner  
+        public int Top;         // y position of upper-left corner  
+        public int Right;       // x position of lower-right corner  
+        public int Bottom;      // y position of lower-right corner  
+    }
+}
