@@ -275,19 +275,19 @@ namespace AOGSN
         {
             InitializeComponent();
             //Fix the Icons colisions...
-            notifyIcon1.Icon = new Icon("images\\OPOD.ico");
+            notifyIcon1.Icon = new Icon("images/OPOD.ico");
             //Fix Taskbar Icon
             this.Icon = notifyIcon1.Icon;
 
-            pictureBox1.Image = new Bitmap("images\\art.png");
-            pictureBox2.Image = new Bitmap("images\\art_message.png");
+            pictureBox1.Image = new Bitmap("images/art.png");
+            pictureBox2.Image = new Bitmap("images/art_message.png");
 
 
             notifyIcon1.Text = "OPOD - An Overwatch Game Start Notification";
             notifyIcon1.Visible = true;
 
             AutoUpdaterDotNET.AutoUpdater.HttpUserAgent = "AOGSN-App";
-            AutoUpdaterDotNET.AutoUpdater.Start("https://updates.example/static/autoupdate.xml");
+            AutoUpdaterDotNET.AutoUpdater.Start(settings.GetAppSettingValue("Autoupdate_URL", Constants.App.Autoupdate_URL));
 
         }
 
@@ -1130,7 +1130,7 @@ namespace AOGSN
 
         private void button1_Click(object sender, EventArgs e)
         {
-            Bitmap ds = new Bitmap("images\\overwatch_searching.bmp");
+            Bitmap ds = new Bitmap("images/overwatch_searching.bmp");
             pictureBox1.Image = ds; ;
         }
 
