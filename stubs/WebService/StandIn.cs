@@ -141,6 +141,7 @@ namespace WebService
                         loginHardware[loginID] = hardware;
                         reply["result"] = "ok!";
                         reply["url"] = BaseUrl + "login/" + loginID;
+                        Console.WriteLine("Login address given: " + BaseUrl + "login/" + loginID);
                     }
                     break;
 

@@ -9,6 +9,17 @@ namespace AOGSN.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        /// <summary>
+        /// Mono's settings provider saves a setting that still holds its default as an empty
+        /// value, so each one is first set to its own value.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("yes")]
         public string first_time_running
