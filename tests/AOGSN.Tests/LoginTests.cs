@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -58,6 +59,54 @@ namespace AOGSN.Tests
             Assert.Equal("0", Properties.Settings.Default.access_token);
             Assert.Equal("0", Properties.Settings.Default.current_user_email);
             Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void FirstRunAsksToLogInAndRemembersIt()
+        {
+            test.PointApiAt("http://127.0.0.1:" + TestService.FreePort() + "/");
+            try
+            {
+                Form1 form = TestService.NewForm("0");
+                Properties.Settings.Default.first_time_running = "yes";
+
+                Assert.Equal("First time login", TestService.AnswerDialogs(() => form.Show())[0]);
+
+                Assert.Equal("no", Properties.Settings.Default.first_time_running);
+                Assert.True(form.IsDisposed);
+            }
+            finally
+            {
+                test.PointApiAt(test.Service.BaseUrl);
+            }
+        }
+
+        [Fact]
+        public void LogOutPutsBackTheFirstRunSettingsAndCloses()
+        {
+            Form1 form = test.LoggedInForm();
+
+            Assert.Equal(new[] { "Reset OPOD" }, TestService.AnswerDialogs(() => TestService.Click(form, "guiButtonResetApp")));
+
+            Assert.Equal("yes", Properties.Settings.Default.first_time_running);
+            Assert.Equal("0", Properties.Settings.Default.access_token);
+            Assert.Equal("0", Properties.Settings.Default.current_user_email);
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void ExitClearsTheScreenImageAndNotifications()
+        {
+            Form1 form = test.LoggedInForm();
+            File.WriteAllText(Path.GetTempPath() + "galdeto.dat", "");
+            TestService.Click(form, "guiButtonTestNotification");
+
+            Assert.Equal(new[] { "Exit OPOD" }, TestService.AnswerDialogs(() => TestService.Click(form, "guiButtonExit")));
+
+            Assert.True(form.IsDisposed);
+            Assert.False(File.Exists(Path.GetTempPath() + "galdeto.dat"));
+            Assert.False(form.listOfNotifications[0].Visible);
+            Assert.Equal(0, form.clearNotifications);
         }
 
         [Fact]

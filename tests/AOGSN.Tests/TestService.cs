@@ -84,7 +84,8 @@ namespace AOGSN.Tests
         }
 
         /// <summary>
-        /// Runs the action while closing every dialog it opens; gives the dialogs' captions.
+        /// Runs the action while answering every dialog it opens with its first button, OK or Yes;
+        /// gives the dialogs' captions.
         /// </summary>
         public static List<string> AnswerDialogs(Action action)
         {
@@ -96,7 +97,7 @@ namespace AOGSN.Tests
                     foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
                         captions.Add(dialog.Text);
-                        dialog.Close();
+                        dialog.Controls.OfType<Button>().First().PerformClick();
                     }
                 };
                 timer.Start();
