@@ -68,6 +68,15 @@ namespace AOGSN
         /// </summary>
         public string stringScannerRun = "false";
         public string stringCurrentState = "unknown";
+        /// <summary>
+        /// "true" once the first Start has begun runScan, whose loop runs until the process ends.
+        /// </summary>
+        private string stringScanLoopStarted = "false";
+        /// <summary>
+        /// "true" when Form1_Load has already run the first run's token check, so Form1_Shown_1
+        /// does not run it again.
+        /// </summary>
+        private string stringTokenCheckedOnLoad = "false";
 
 
         /// <summary>
@@ -665,8 +674,9 @@ namespace AOGSN
 
         /// <summary>
         /// Start is hidden and disabled right after the click, so a second click cannot begin
-        /// another loop while this one runs. runScan returns at its first await, so the lines after
-        /// it still run at once.
+        /// another loop while this one runs. Only the first Start begins runScan; a Start after Stop
+        /// resumes that loop through stringScannerRun. runScan returns at its first await, so the
+        /// lines after it still run at once.
         /// </summary>
         private void guiButtonStart_Click(object sender, EventArgs e)
         {
@@ -676,7 +686,11 @@ namespace AOGSN
             guiButtonStart.Enabled = false;
             guiButtonStart.Hide();
 
-            runScan();
+            if (stringScanLoopStarted == "false")
+            {
+                stringScanLoopStarted = "true";
+                runScan();
+            }
             pictureBox2.Show();
             labelMessage.Visible = true;
 
@@ -716,6 +730,7 @@ namespace AOGSN
                     this.Close();
                 }
 
+                stringTokenCheckedOnLoad = "true";
                 this.runAccessTokenCheck(Properties.Settings.Default.access_token);
             }
         }
@@ -1029,7 +1044,10 @@ namespace AOGSN
 
         private void Form1_Shown_1(object sender, EventArgs e)
         {
-            this.runAccessTokenCheck(Properties.Settings.Default.access_token);
+            if (stringTokenCheckedOnLoad == "false")
+            {
+                this.runAccessTokenCheck(Properties.Settings.Default.access_token);
+            }
         }
 
         /// <summary>
@@ -1198,8 +1216,8 @@ namespace AOGSN
         }
 
         /// <summary>
-        /// Hides each icon before disposing it so it leaves the tray at once. Resetting to 0 stops
-        /// the scan loop from calling this again.
+        /// Hides each icon before disposing it so it leaves the tray at once, then empties the list.
+        /// Resetting to 0 stops the scan loop from calling this again.
         /// </summary>
         public void runClearNotifications()
         {
@@ -1208,6 +1226,7 @@ namespace AOGSN
                 notifyIconTemp.Visible = false;
                 notifyIconTemp.Dispose();
             }
+            listOfNotifications.Clear();
             clearNotifications = 0;
         }
 

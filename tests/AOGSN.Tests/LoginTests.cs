@@ -100,12 +100,13 @@ namespace AOGSN.Tests
             Form1 form = test.LoggedInForm();
             File.WriteAllText(Path.GetTempPath() + "galdeto.dat", "");
             TestService.Click(form, "guiButtonTestNotification");
+            NotifyIcon popup = form.listOfNotifications[0];
 
             Assert.Equal(new[] { "Exit OPOD" }, TestService.AnswerDialogs(() => TestService.Click(form, "guiButtonExit")));
 
             Assert.True(form.IsDisposed);
             Assert.False(File.Exists(Path.GetTempPath() + "galdeto.dat"));
-            Assert.False(form.listOfNotifications[0].Visible);
+            Assert.False(popup.Visible);
             Assert.Equal(0, form.clearNotifications);
         }
 
