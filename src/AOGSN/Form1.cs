@@ -387,12 +387,10 @@ namespace AOGSN
                                 // The delay is counted from the end of the last pass, not from the
                                 // state change.
                                 timerWorkAction = (System.DateTime.Now.Ticks / 10000);
-                                long currentTick = (System.DateTime.Now.Ticks / 10000);
 
 
 
-                                var s1 = ".";
-                                guiFormConsole.AppendText(s1);
+                                guiFormConsole.AppendText(".");
                                 processed++;
                                 if (processed > 20)
                                 {
@@ -439,12 +437,10 @@ namespace AOGSN
 
 
                                 timerWorkAction = (System.DateTime.Now.Ticks / 10000);
-                                long currentTick = (System.DateTime.Now.Ticks / 10000);
 
 
 
-                                var s1 = ".";
-                                guiFormConsole.AppendText(s1);
+                                guiFormConsole.AppendText(".");
                                 processed++;
                                 if (processed > 20)
                                 {
@@ -487,12 +483,10 @@ namespace AOGSN
                                 }
 
                                 timerWorkAction = (System.DateTime.Now.Ticks / 10000);
-                                long currentTick = (System.DateTime.Now.Ticks / 10000);
 
 
 
-                                var s1 = ".";
-                                guiFormConsole.AppendText(s1);
+                                guiFormConsole.AppendText(".");
                                 processed++;
                                 if (processed > 20)
                                 {
@@ -1087,7 +1081,7 @@ namespace AOGSN
             if (d3dWindowOpen == "false")
             {
                 //    your rendering window
-                using (var window = new DxWindow("OPOD", (ICaptureMethod)new LANRALIABitBlt(api), 1000))
+                using (var window = new DxWindow("OPOD", new LANRALIABitBlt(api), 1000))
                 {
 
 
@@ -1149,7 +1143,7 @@ namespace AOGSN
         private void button1_Click(object sender, EventArgs e)
         {
             Bitmap ds = new Bitmap("images/overwatch_searching.bmp");
-            pictureBox1.Image = ds; ;
+            pictureBox1.Image = ds;
         }
 
         private void guiButtonCloseD3D_Click(object sender, EventArgs e)
