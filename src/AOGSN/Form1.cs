@@ -17,6 +17,7 @@ using System.Security.Cryptography;
 using UHWID;
 using System.Diagnostics;
 using System.Management;
+using Competitive = AOGSN.Constants.Images.Overwatch.Competitive;
 
 namespace AOGSN
 {
@@ -84,7 +85,7 @@ namespace AOGSN
         /// runScan_old measures each state's delay from this value and resets it after every search
         /// pass.
         /// </summary>
-        public long timerWorkAction = (System.DateTime.Now.Ticks / 10000);
+        public long timerWorkAction = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond);
         /// <summary>
         /// "0" is the marker for "no value", the same marker the stored settings use.
         /// </summary>
@@ -344,7 +345,7 @@ namespace AOGSN
 
                 if (stringScannerRun == "true")
                 {
-                    timePassed = (System.DateTime.Now.Ticks / 10000 - timerWorkAction);
+                    timePassed = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - timerWorkAction);
                     timeDelay = 3000; // waiting for queue case;
 
                     switch (stringCurrentState)
@@ -352,7 +353,7 @@ namespace AOGSN
                         case "unknown":
                             ShowToolTipAtMouse("waiting for queue");
 
-                            timePassed = (System.DateTime.Now.Ticks / 10000 - timerWorkAction);
+                            timePassed = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - timerWorkAction);
                             timeDelay = 3000; // waiting for queue case;;
 
                             if (timePassed > timeDelay)
@@ -360,7 +361,7 @@ namespace AOGSN
 
                                 // Every search here uses the temp file as the screen image, with
                                 // centre position, plain NOTFOUND replies and tolerance 70.
-                                string l = galdeto_image_search_by_screen_image("images/overwatch_searching.bmp", temp + "galdeto.dat", 1, 0, 0, 0, 70);
+                                string l = galdeto_image_search_by_screen_image(Competitive.LargeSearch, temp + "galdeto.dat", 1, 0, 0, 0, 70);
 
                                 if (l != "NOTFOUND")
                                 {
@@ -369,14 +370,14 @@ namespace AOGSN
 
 
 
-                                string l2_ingame = galdeto_image_search_by_screen_image("images/overwatch_searching_2_ingame.bmp", temp + "galdeto.dat", 1, 0, 0, 0, 70);
+                                string l2_ingame = galdeto_image_search_by_screen_image(Competitive.SmallIngameSearch, temp + "galdeto.dat", 1, 0, 0, 0, 70);
 
                                 if (l2_ingame != "NOTFOUND")
                                 {
                                     switchAOGSNState("searching_game");
                                 }
 
-                                string l3_ingame = galdeto_image_search_by_screen_image("images/overwatch_searching_3_ingame.bmp", temp + "galdeto.dat", 1, 0, 0, 0, 70);
+                                string l3_ingame = galdeto_image_search_by_screen_image(Competitive.SmallIngameSearch_2, temp + "galdeto.dat", 1, 0, 0, 0, 70);
 
                                 if (l3_ingame != "NOTFOUND")
                                 {
@@ -386,7 +387,7 @@ namespace AOGSN
 
                                 // The delay is counted from the end of the last pass, not from the
                                 // state change.
-                                timerWorkAction = (System.DateTime.Now.Ticks / 10000);
+                                timerWorkAction = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond);
 
 
 
@@ -407,11 +408,11 @@ namespace AOGSN
 
                         case "searching_game":
 
-                            timePassed = (System.DateTime.Now.Ticks / 10000 - timerWorkAction);
+                            timePassed = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - timerWorkAction);
                             timeDelay = 200; // it's almost instant, maybe one second to start process
                             if (timePassed > timeDelay)
                             {
-                                string lf = galdeto_image_search_by_screen_image("images/overwatch_found.bmp", temp + "galdeto.dat", 1, 0, 0, 0, 50);
+                                string lf = galdeto_image_search_by_screen_image(Competitive.Found, temp + "galdeto.dat", 1, 0, 0, 0, 50);
 
                                 if (lf != "NOTFOUND")
                                 {
@@ -436,7 +437,7 @@ namespace AOGSN
                                 }
 
 
-                                timerWorkAction = (System.DateTime.Now.Ticks / 10000);
+                                timerWorkAction = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond);
 
 
 
@@ -456,33 +457,33 @@ namespace AOGSN
 
                         case "game_found":
 
-                            timePassed = (System.DateTime.Now.Ticks / 10000 - timerWorkAction);
+                            timePassed = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - timerWorkAction);
                             timeDelay = 5000; // 5 seconds for found game
                             if (timePassed > timeDelay)
                             {
                                 //Check if game is starting again after 5 seconds
-                                string l = galdeto_image_search_by_screen_image("images/overwatch_searching.bmp", temp + "galdeto.dat", 1, 0, 0, 0, 70);
+                                string l = galdeto_image_search_by_screen_image(Competitive.LargeSearch, temp + "galdeto.dat", 1, 0, 0, 0, 70);
 
                                 if (l != "NOTFOUND")
                                 {
                                     switchAOGSNState("searching_game");
                                 }
 
-                                string l2_ingame = galdeto_image_search_by_screen_image("images/overwatch_searching_2_ingame.bmp", temp + "galdeto.dat", 1, 0, 0, 0, 70);
+                                string l2_ingame = galdeto_image_search_by_screen_image(Competitive.SmallIngameSearch, temp + "galdeto.dat", 1, 0, 0, 0, 70);
 
                                 if (l2_ingame != "NOTFOUND")
                                 {
                                     switchAOGSNState("searching_game");
                                 }
 
-                                string l3_ingame = galdeto_image_search_by_screen_image("images/overwatch_searching_3_ingame.bmp", temp + "galdeto.dat", 1, 0, 0, 0, 70);
+                                string l3_ingame = galdeto_image_search_by_screen_image(Competitive.SmallIngameSearch_2, temp + "galdeto.dat", 1, 0, 0, 0, 70);
 
                                 if (l3_ingame != "NOTFOUND")
                                 {
                                     switchAOGSNState("searching_game");
                                 }
 
-                                timerWorkAction = (System.DateTime.Now.Ticks / 10000);
+                                timerWorkAction = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond);
 
 
 
@@ -507,7 +508,7 @@ namespace AOGSN
 
                 }
 
-                long t = (System.DateTime.Now.Ticks / 10000);
+                long t = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond);
 
                 if (clearNotifications > 0 && t > clearNotifications)
                 {
@@ -632,7 +633,7 @@ namespace AOGSN
 
                 // Pending notifications are removed even while scanning is paused, as long as this
                 // loop is running.
-                long t = (System.DateTime.Now.Ticks / 10000);
+                long t = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond);
 
                 if (clearNotifications > 0 && t > clearNotifications)
                 {
@@ -947,7 +948,7 @@ namespace AOGSN
             guiFormConsole.AppendText(N2.ToString());
             guiFormConsole.AppendText("\r\n");
             guiFormConsole.AppendText("\r\n");
-            guiFormConsole.AppendText("Error accessing api...");
+            guiFormConsole.AppendText(Constants.Messages.Error);
         }
 
         /// <summary>
@@ -1142,7 +1143,7 @@ namespace AOGSN
 
         private void button1_Click(object sender, EventArgs e)
         {
-            Bitmap ds = new Bitmap("images/overwatch_searching.bmp");
+            Bitmap ds = new Bitmap(Competitive.LargeSearch);
             pictureBox1.Image = ds;
         }
 
@@ -1188,7 +1189,7 @@ namespace AOGSN
 
                 listOfNotifications.Add(notifyIconTemp);
 
-                clearNotifications = (System.DateTime.Now.Ticks / 10000) + 30000;
+                clearNotifications = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond) + 30000;
             }
             else
             {
@@ -1204,7 +1205,7 @@ namespace AOGSN
 
                 listOfNotifications.Add(notifyIconTemp);
 
-                clearNotifications = (System.DateTime.Now.Ticks / 10000) + 4000;
+                clearNotifications = (System.DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond) + 4000;
             }
 
         }
