@@ -1,5 +1,3 @@
-using NL = System.Net.NetworkInformation;
-
 namespace SimpleJSON
 {
     /// <summary>
