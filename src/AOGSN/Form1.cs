@@ -741,7 +741,7 @@ namespace AOGSN
 
             if (access_token == "0")
             {
-                api.getLoginURL2("getLoginURL").Wait();
+                api.getLoginURL("getLoginURL").Wait();
 
                 if (api.LastCallAction == "getLoginURL")
                 {

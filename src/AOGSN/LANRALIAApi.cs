@@ -104,7 +104,7 @@ namespace AOGSN
             detectedState = state;
         }
 
-        public Task getLoginURL2(string action)
+        public Task getLoginURL(string action)
         {
             return call(action, null);
         }

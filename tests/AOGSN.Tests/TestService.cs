@@ -55,7 +55,7 @@ namespace AOGSN.Tests
         public string LogIn(Form1 form)
         {
             var api = new LANRALIAApi();
-            api.getLoginURL2("getLoginURL").Wait();
+            api.getLoginURL("getLoginURL").Wait();
             new WebClient().DownloadString(SimpleJSON.JSON.Parse(api.LastCallReply)["url"].Value + "/0/1");
             form.runAccessTokenCheck("0");
             return Properties.Settings.Default.access_token;
