@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using AutoIt;
 using Win32.Shared;
-using Win32.Shared.Interfaces;
 using SimpleJSON;
 using System.IO;
 using System.Security.Cryptography;
